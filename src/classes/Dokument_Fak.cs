@@ -6,8 +6,6 @@ using Soneta.Core;
 using Soneta.Types;
 using Soneta.Business;
 using Soneta.Kasa;
-using nazewnictwo;
-using Soneta.Handel.WartosciStatystyczne;
 
 namespace EnovaDoKspXml.classes
 {

@@ -7,8 +7,6 @@ using Soneta.Core;
 using Soneta.Types;
 using Soneta.Handel;
 using Soneta.Business;
-using nazewnictwo;
-using Soneta.Handel.WartosciStatystyczne;
 
 namespace EnovaDoKspXml.classes
 {

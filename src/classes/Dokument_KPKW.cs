@@ -1,4 +1,3 @@
-using nazewnictwo;
 using Soneta.Business;
 using Soneta.Core;
 using Soneta.Handel;

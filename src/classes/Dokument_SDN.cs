@@ -2,14 +2,10 @@ using System;
 using Soneta.Business;
 using Soneta.Core;
 using Soneta.Handel;
-using Soneta.Ksiega;
 using Soneta.Types;
-using Soneta.Tools;
 using System.Xml.Serialization;
 using System.Xml;
 using Soneta.Kasa;
-using nazewnictwo;
-using Soneta.Handel.WartosciStatystyczne;
 
 namespace EnovaDoKspXml.classes
 {

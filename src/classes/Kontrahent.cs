@@ -5,7 +5,6 @@ using Soneta.Handel;
 using Soneta.Core;
 using Soneta.Business;
 using System.Xml.Serialization;
-using nazewnictwo;
 using System.Text.RegularExpressions;
 
 namespace EnovaDoKspXml.classes

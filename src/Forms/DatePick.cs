@@ -870,6 +870,29 @@ namespace EnovaDoKspXml.Forms
 
         }
 
+        private int Przetwarzanie_dokumentu_ewidecnji_zakupow(Soneta.Business.Session session, Soneta.Core.DokEwidencji dokew
+            , ref DS dsDokumenty
+            , ref DataStorage ds
+            , ref EnovaDoKspXml.classes.Eksport exp
+            )
+        {
+            if (paramery.zakup.import_zakupow_krajowych && paramery.zakup.symbole_ewidencji_zakupow_krajowych.Contains(dokew.Definicja.Symbol))
+            {
+                EnovaDoKspXml.classes.Dokument_ZAKF dokument = new EnovaDoKspXml.classes.Dokument_ZAKF(dokew, paramery);
+                if (dokument.netto.kwoty.Count > 0)
+                {
+                    exp.dokumenty_ZAKF.Add(dokument);
+                }
+                else
+                {
+                    EnovaDoKspXml.classes.Dokument_ZAKR dokumentZAKR = new EnovaDoKspXml.classes.Dokument_ZAKR(dokew, paramery);
+                    exp.dokumenty_ZAKR.Add(dokumentZAKR);
+                }
+                return 1;
+            }
+            return 0;
+        }
+
         private string parseNIP(String nip)
         {
             String ret = "";

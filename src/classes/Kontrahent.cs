@@ -45,7 +45,7 @@ namespace EnovaDoKspXml.classes
            {
               this.nazwa_s = podmiot.Kod;
            }
-            if (((Soneta.Business.IRow)podmiot).Features.Definitions.Contains("skrót"))
+            else if (((Soneta.Business.IRow)podmiot).Features.Definitions.Contains("skrót"))
             {
                 this.nazwa_s = przytnij(31, ((Soneta.Business.IRow)podmiot).Features["skrót"].ToString());
             }

@@ -21,13 +21,13 @@ namespace EnovaDoKspXml.classes
 
         public void save(string path)
         {
-            using (FileStream fileStream = new FileStream(path + "ustawienia_eksportu.xml", FileMode.Create))
+            using (FileStream fileStream = new FileStream(path + "Ustawienia_eksportu.xml", FileMode.Create))
             {
                 XmlSerializerNamespaces ns = new XmlSerializerNamespaces();
-                ns.Add("lta", "http://www.teltabex.com.pl/");
+                ns.Add("lta", "http://www.vendor.example/");
 
                 XmlSerializer xmlSerializer = new XmlSerializer(typeof(Parametry_importu),
-                    "http://www.teltabex.com.pl/");
+                    "http://www.vendor.example/");
 
                 xmlSerializer.Serialize(fileStream, this,ns);
             }

@@ -40,7 +40,7 @@ namespace EnovaDoKspXml.classes
         public Info(string firma,string od, string okres_do, string osoba)
         {
             data = System.DateTime.Today.ToShortDateString();
-            czas = System.DateTime.Today.ToShortTimeString();
+            czas = System.DateTime.Now.ToShortTimeString();
             this.firma = firma;
             kodowanie = "UTF";
             this.okres_od = od;

@@ -40,7 +40,6 @@ namespace EnovaDoKspXml.classes
                             Soneta.Handel.DokumentHandlowy dokhandl = (Soneta.Handel.DokumentHandlowy)rekord;
                             if (dokhandl.Definicja.Nazwa == "Dokument wewn. VAT należny" || (dokhandl.Definicja.BazowaDefinicja != null && dokhandl.Definicja.BazowaDefinicja.Nazwa == "Dokument wewn. VAT należny"))
                             {
-                                this.netto.kwoty.Add(new Kwota("OO", dokew.Wartosc.Value));
                                 this.ustal_date_vat_ewidencji(parametry.sprzedaz.Data_VAT, dokhandl.Ewidencja);
                                 break;
                             }

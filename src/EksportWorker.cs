@@ -2,6 +2,7 @@
  * The plug-in's start: the host finds this worker through the assembly's Worker attribute, hands
  * it a Context and offers its two actions, which open the export window for sales or purchases.
  */
+using System;
 using System.IO;
 using EnovaDoKspXml.classes;
 using EnovaDoKspXml.Forms;
@@ -29,7 +30,8 @@ namespace EnovaDoKspXml
 
         private void Otworz(RodzajEwidencji rodzaj)
         {
-            string folder = Path.GetDirectoryName(typeof(EksportWorker).Assembly.Location) + Path.DirectorySeparatorChar;
+            // CodeBase is where the DLL was loaded from, also when the host runs a shadow copy of it.
+            string folder = Path.GetDirectoryName(new Uri(typeof(EksportWorker).Assembly.CodeBase).LocalPath) + Path.DirectorySeparatorChar;
             using (DatePick okno = new DatePick(Context.Session, Context, folder, rodzaj))
             {
                 okno.ShowDialog();

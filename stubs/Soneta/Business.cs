@@ -186,11 +186,11 @@ namespace Soneta.Business
             return row;
         }
 
-        static int? Porownaj(object row, string sciezka, object wartosc)
+        static int? Porownaj(object pole, object wartosc)
         {
-            IComparable pole = Odczytaj(row, sciezka) as IComparable;
-            if (pole == null) return null;
-            return pole.CompareTo(wartosc);
+            IComparable porownywalne = pole as IComparable;
+            if (porownywalne == null) return null;
+            return porownywalne.CompareTo(wartosc);
         }
 
         class And : FieldCondition
@@ -209,105 +209,53 @@ namespace Soneta.Business
             }
         }
 
-        public class Equal : FieldCondition
+        /// <summary>A test of the value found at the path.</summary>
+        public abstract class Pole : FieldCondition
         {
-            readonly string pole;
-            readonly object wartosc;
+            readonly string sciezka;
+            readonly Func<object, bool> test;
 
-            public Equal(string pole, object wartosc)
+            protected Pole(string sciezka, Func<object, bool> test)
             {
-                this.pole = pole;
-                this.wartosc = wartosc;
+                this.sciezka = sciezka;
+                this.test = test;
             }
 
             internal override bool Spelnia(object row)
             {
-                return object.Equals(Odczytaj(row, pole), wartosc);
+                return test(Odczytaj(row, sciezka));
             }
         }
 
-        public class GreaterEqual : FieldCondition
+        public class Equal : Pole
         {
-            readonly string pole;
-            readonly object wartosc;
-
-            public GreaterEqual(string pole, object wartosc)
-            {
-                this.pole = pole;
-                this.wartosc = wartosc;
-            }
-
-            internal override bool Spelnia(object row)
-            {
-                return Porownaj(row, pole, wartosc) >= 0;
-            }
+            public Equal(string pole, object wartosc) : base(pole, w => object.Equals(w, wartosc)) { }
         }
 
-        public class LessEqual : FieldCondition
+        public class GreaterEqual : Pole
         {
-            readonly string pole;
-            readonly object wartosc;
-
-            public LessEqual(string pole, object wartosc)
-            {
-                this.pole = pole;
-                this.wartosc = wartosc;
-            }
-
-            internal override bool Spelnia(object row)
-            {
-                return Porownaj(row, pole, wartosc) <= 0;
-            }
+            public GreaterEqual(string pole, object wartosc) : base(pole, w => Porownaj(w, wartosc) >= 0) { }
         }
 
-        public class In : FieldCondition
+        public class LessEqual : Pole
         {
-            readonly string pole;
-            readonly object[] wartosci;
+            public LessEqual(string pole, object wartosc) : base(pole, w => Porownaj(w, wartosc) <= 0) { }
+        }
 
-            public In(string pole, params object[] wartosci)
-            {
-                this.pole = pole;
-                this.wartosci = wartosci;
-            }
-
-            internal override bool Spelnia(object row)
-            {
-                return wartosci.Contains(Odczytaj(row, pole));
-            }
+        public class In : Pole
+        {
+            public In(string pole, params object[] wartosci) : base(pole, w => wartosci.Contains(w)) { }
         }
 
         /// <summary>With isNull true the field must be empty, with false it must be set.</summary>
-        public class Null : FieldCondition
+        public class Null : Pole
         {
-            readonly string pole;
-            readonly bool isNull;
-
-            public Null(string pole, bool isNull)
-            {
-                this.pole = pole;
-                this.isNull = isNull;
-            }
-
-            internal override bool Spelnia(object row)
-            {
-                return (Odczytaj(row, pole) == null) == isNull;
-            }
+            public Null(string pole, bool isNull) : base(pole, w => (w == null) == isNull) { }
         }
 
-        public class FieldBool : FieldCondition
+        public class FieldBool : Pole
         {
-            readonly string pole;
-
-            public FieldBool(string pole)
-            {
-                this.pole = pole;
-            }
-
-            internal override bool Spelnia(object row)
-            {
-                return object.Equals(Odczytaj(row, pole), true);
-            }
+            public FieldBool(string pole) : base(pole, w => object.Equals(w, true)) { }
         }
     }
 

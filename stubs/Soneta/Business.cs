@@ -109,7 +109,7 @@ namespace Soneta.Business
     /// <summary>A set of rows, such as a table or a row's children, from which views are made.</summary>
     public class SubTable : IEnumerable
     {
-        readonly IEnumerable<Row> wiersze;
+        protected readonly IEnumerable<Row> wiersze;
 
         public SubTable(IEnumerable<Row> wiersze)
         {

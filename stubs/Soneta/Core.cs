@@ -156,31 +156,19 @@ namespace Soneta.Core
 
     public class DokEwidencjaTable : SubTable
     {
-        readonly IEnumerable<DokEwidencji> wiersze;
-
         public DokEwidencjaTable(IEnumerable<DokEwidencji> wiersze) : base(wiersze)
         {
-            this.wiersze = wiersze;
         }
 
-        public WgTypIndex WgTyp
+        /// <summary>The table itself, indexed by the entries' type.</summary>
+        public DokEwidencjaTable WgTyp
         {
-            get { return new WgTypIndex(wiersze); }
+            get { return this; }
         }
 
-        public class WgTypIndex
+        public SubTable this[TypDokumentu typ]
         {
-            readonly IEnumerable<DokEwidencji> wiersze;
-
-            internal WgTypIndex(IEnumerable<DokEwidencji> wiersze)
-            {
-                this.wiersze = wiersze;
-            }
-
-            public SubTable this[TypDokumentu typ]
-            {
-                get { return new SubTable(wiersze.Where(d => d.Typ == typ)); }
-            }
+            get { return new SubTable(wiersze.Cast<DokEwidencji>().Where(d => d.Typ == typ)); }
         }
     }
 

@@ -11,7 +11,7 @@ namespace EnovaDoKspXml.Tests
     public class EksportSprzedazyTests
     {
         const string Plik = "eksport_sprz_01.11.2026_30.11.2026.xml";
-        static readonly XNamespace lta = "http://www.vendor.example/";
+        static readonly XNamespace lta = Okno.Lta;
         static readonly DateTime Od = new DateTime(2026, 11, 1), Do = new DateTime(2026, 11, 30);
 
         static string Kwoty(XElement dok, string lista)

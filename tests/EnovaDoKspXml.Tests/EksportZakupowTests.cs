@@ -11,7 +11,7 @@ namespace EnovaDoKspXml.Tests
     public class EksportZakupowTests
     {
         const string Plik = "eksport_zak_01.11.2026_30.11.2026.xml";
-        static readonly XNamespace lta = "http://www.vendor.example/";
+        static readonly XNamespace lta = Okno.Lta;
 
         static string Pole(XElement dok, string nazwa)
         {

@@ -26,6 +26,7 @@ namespace EnovaDoKspXml.Tests
     sealed class Okno : IDisposable
     {
         public static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+        public static readonly XNamespace Lta = "http://www.vendor.example/";
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "eksport-" + Guid.NewGuid()) + Path.DirectorySeparatorChar;
         public readonly string Wyniki;
         public readonly Session Session;
@@ -41,7 +42,7 @@ namespace EnovaDoKspXml.Tests
         {
             Wyniki = Path.Combine(Folder, "wyniki");
             Directory.CreateDirectory(Wyniki);
-            Parametry_importu parametry = (Parametry_importu)new System.Xml.Serialization.XmlSerializer(typeof(Parametry_importu), "http://www.vendor.example/")
+            Parametry_importu parametry = (Parametry_importu)new System.Xml.Serialization.XmlSerializer(typeof(Parametry_importu), Lta.NamespaceName)
                 .Deserialize(new StringReader(File.ReadAllText(Path.Combine(Bin, "Ustawienia_eksportu.xml"))));
             parametry.sciezka_zapisu = Wyniki;
             parametry.save(Folder);
@@ -102,9 +103,8 @@ namespace EnovaDoKspXml.Tests
         /// <summary>The documents of the written file, by their rodzaj and nr_dok (KPKW by the paid document's number).</summary>
         public Dictionary<string, XElement> Dokumenty(string plik)
         {
-            XNamespace lta = "http://www.vendor.example/";
-            return XElement.Load(Path.Combine(Wyniki, plik)).Descendants(lta + "dokument")
-                .ToDictionary(d => d.Element(lta + "rodzaj").Value + " " + d.Descendants().First(e => e.Name.LocalName == "nr_dok" || e.Name.LocalName == "nrdok").Value);
+            return XElement.Load(Path.Combine(Wyniki, plik)).Descendants(Lta + "dokument")
+                .ToDictionary(d => d.Element(Lta + "rodzaj").Value + " " + d.Descendants().First(e => e.Name.LocalName == "nr_dok" || e.Name.LocalName == "nrdok").Value);
         }
 
         void Odpowiadaj(object sender, EventArgs e)

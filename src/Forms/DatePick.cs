@@ -932,9 +932,9 @@ namespace EnovaDoKspXml.Forms
             {
                 FAdmin f = new FAdmin();
                 if (f.ShowDialog() == DialogResult.Yes) this.bAdmin = true;
-                else this.bAdmin = true;
+                else this.bAdmin = false;
             }
-            return false;
+            return base.ProcessDialogKey(keyData);
         }
 
         private void DatePick_Load(object sender, EventArgs e)

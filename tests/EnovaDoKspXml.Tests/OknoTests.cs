@@ -41,6 +41,7 @@ namespace EnovaDoKspXml.Tests
 
                 Assert.Equal(new[] { "Hasło", "O programie" }, okno.Komunikaty);
                 Assert.IsType<FAdmin>(okno.Dialogi[0]);
+                Assert.False(f.bAdmin);
                 Assert.IsType<FAbout>(okno.Dialogi[1]);
             }
         }

@@ -210,7 +210,7 @@ namespace EnovaDoKspXml.Forms
         private void getDataWorker_DoWork(object sender,
              DoWorkEventArgs e)
         {
-            this.Cursor = Cursors.WaitCursor;
+            this.Invoke(new Action(() => this.Cursor = Cursors.WaitCursor));
             DataStorage dataStorage = new DataStorage();
             BackgroundWorker worker = sender as BackgroundWorker;
             args = new arguments();
@@ -370,12 +370,12 @@ namespace EnovaDoKspXml.Forms
         private void saveDataWorker_DoWork(object sender,
             DoWorkEventArgs e)
         {
-            this.Cursor = Cursors.WaitCursor;
+            this.Invoke(new Action(() => this.Cursor = Cursors.WaitCursor));
             result res = new result();
 
             string temp_folder = this.paramery.sciezka_zapisu;
             if (!temp_folder[temp_folder.Length - 1].Equals('\\')) temp_folder = paramery.sciezka_zapisu + "\\";
-            plik = temp_folder + "eksport_" + this.rodzaj + "_" + this.dtpFrom.Value.Date.ToShortDateString() + "_" + this.dtpTo.Value.Date.ToShortDateString() + ".xml";
+            plik = temp_folder + "eksport_" + this.rodzaj + "_" + args.From.Date.ToShortDateString() + "_" + args.To.Date.ToShortDateString() + ".xml";
 
             using (FileStream fs = new FileStream(plik, FileMode.Create))
             {
@@ -412,7 +412,7 @@ namespace EnovaDoKspXml.Forms
             text = text.Replace(" <lta:dokuemnty_KPKW />", "");
             File.WriteAllText(plik, text);
 
-            this.Cursor = Cursors.Default;
+            this.Invoke(new Action(() => this.Cursor = Cursors.Default));
             if (uwagi.Wynik.Length > 0)
             {
                 MessageBox.Show(uwagi.Wynik, "UWAGA", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -431,6 +431,12 @@ namespace EnovaDoKspXml.Forms
             {
                 this.Cursor = Cursors.Default;
                 MessageBox.Show(e.Error.Message);
+                this.bExecute.Enabled = true;
+                this.dtpFrom.Enabled = true;
+                this.dtpTo.Enabled = true;
+                this.clbDocuments.Enabled = true;
+                this.tbPath.Enabled = true;
+                this.bBrowse.Enabled = true;
             }
             else if (e.Cancelled)
             {
@@ -481,6 +487,12 @@ namespace EnovaDoKspXml.Forms
             if (e.Error != null)
             {
                 MessageBox.Show(e.Error.Message);
+                this.bExecute.Enabled = true;
+                this.dtpFrom.Enabled = true;
+                this.dtpTo.Enabled = true;
+                this.clbDocuments.Enabled = true;
+                this.tbPath.Enabled = true;
+                this.bBrowse.Enabled = true;
             }
             else if (e.Cancelled)
             {
@@ -529,6 +541,7 @@ namespace EnovaDoKspXml.Forms
 
             il_zaimportowanych_dok_ewidecnja_sprz = 0;
             il_zaimportowanych_dok_ewidecnja_zak = 0;
+            highestPercentageReached = 0;
             if (!Directory.Exists(paramery.sciezka_zapisu))
             {
                 MessageBox.Show("Katalog " + paramery.sciezka_zapisu + " nie istnieje. \nProszę podaś istniejący folder.");

@@ -102,6 +102,7 @@ namespace EnovaDoKspXml.Tests
                 {
                     Assert.False(File.Exists(Path.Combine(okno.Wyniki, Plik)));
                     Assert.Equal("Eskport przerwany przez użytkownika", okno.Komunikaty.Last());
+                    Assert.True(okno.Pole<Button>("bExecute").Enabled);
                 }
             }
         }

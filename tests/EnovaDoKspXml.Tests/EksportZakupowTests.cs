@@ -44,7 +44,7 @@ namespace EnovaDoKspXml.Tests
         }
 
         [Fact]
-        public void Wpis_z_kwotami_wg_stawek_to_ZAKF_a_bez_nich_ZAKR()
+        public void Wpis_z_kwotami_wg_stawek_to_ZAKF_a_bez_nich_ZAKR_a_watki_nie_siegaja_do_kontrolek_okna()
         {
             string dane = @"<baza>
   <kontrahent kod='K' nazwa='Dostawca' rodzaj='Krajowy' />
@@ -57,6 +57,7 @@ namespace EnovaDoKspXml.Tests
 </baza>";
             using (Okno okno = new Okno(dane))
             {
+                Control.CheckForIllegalCrossThreadCalls = true;
                 okno.Otworz(RodzajEwidencji.zak);
                 okno.Wykonaj(new DateTime(2026, 11, 1), new DateTime(2026, 11, 30));
 

@@ -37,14 +37,16 @@ namespace EnovaDoKspXml.Tests
         public DatePick Form;
         readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
         readonly SynchronizationContext poprzedni = SynchronizationContext.Current;
+        readonly bool sprawdzacWatki = Control.CheckForIllegalCrossThreadCalls;
 
-        public Okno(string dane = "dane.xml")
+        public Okno(string dane = "dane.xml", Action<Parametry_importu> ustaw = null)
         {
             Wyniki = Path.Combine(Folder, "wyniki");
             Directory.CreateDirectory(Wyniki);
             Parametry_importu parametry = (Parametry_importu)new System.Xml.Serialization.XmlSerializer(typeof(Parametry_importu), Lta.NamespaceName)
                 .Deserialize(new StringReader(File.ReadAllText(Path.Combine(Bin, "Ustawienia_eksportu.xml"))));
             parametry.sciezka_zapisu = Wyniki;
+            ustaw?.Invoke(parametry);
             parametry.save(Folder);
             Session = Baza(dane);
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("pl-PL");
@@ -126,6 +128,7 @@ namespace EnovaDoKspXml.Tests
             timer.Dispose();
             if (Form != null) Form.Dispose();
             SynchronizationContext.SetSynchronizationContext(poprzedni);
+            Control.CheckForIllegalCrossThreadCalls = sprawdzacWatki;
             Directory.Delete(Folder, true);
         }
     }

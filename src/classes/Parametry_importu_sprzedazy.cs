@@ -47,6 +47,9 @@ namespace EnovaDoKspXml.classes
             if (import_dok_eksportowe){
                 symbole_ewidencja_sprzedazy = symbole_ewidencja_sprzedazy.Union(symbole_ewidencji_eksport).ToList();
             }
+            if (import_eksportu_uslug){
+                symbole_ewidencja_sprzedazy = symbole_ewidencja_sprzedazy.Union(symbole_ewidencja_eksport_uslug).ToList();
+            }
 
             this.symbole_ewidencja_sprzedazy = symbole_ewidencja_sprzedazy;
         }

@@ -58,7 +58,7 @@ namespace EnovaDoKspXml.Tests
         }
 
         [Fact]
-        public void Unijny_NIP_bez_rodzaju_unijnego_jest_pomijany_a_uslugi_unijne_z_eksportu_ida_do_EX()
+        public void Unijny_NIP_bez_rodzaju_unijnego_jest_pomijany_a_uslugi_unijne_z_eksportu_ida_do_EX_takze_bez_eksportu_towarow()
         {
             string dane = @"<baza>
   <kontrahent kod='PL' nazwa='Krajowy z unijnym NIP' euVat='DE111' rodzaj='Krajowy' />
@@ -70,7 +70,7 @@ namespace EnovaDoKspXml.Tests
     <vat><element rodzaj='KrajTowar' stawka='0%' netto='30.00' /><element rodzaj='KrajUsługa' stawka='np' netto='40.00' /></vat>
   </ewidencja>
 </baza>";
-            using (Okno okno = new Okno(dane))
+            using (Okno okno = new Okno(dane, p => p.sprzedaz.import_dok_eksportowe = false))
             {
                 okno.Otworz(RodzajEwidencji.sprz);
                 okno.Wykonaj(Od, Do);

@@ -342,7 +342,6 @@ namespace EnovaDoKspXml.classes
                     // and splits them into net and VAT.
                     kw.wartosc += poz.WartoscCy.Value;
                 }
-            }
 
             foreach (Kwota k in ret.netto.kwoty)
             {
@@ -373,6 +372,7 @@ namespace EnovaDoKspXml.classes
 
                     }
                 }
+            }
             }
 
         }

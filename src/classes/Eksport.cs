@@ -47,6 +47,7 @@ namespace EnovaDoKspXml.classes
             dokumenty_EX = new List<Dokumenty>();
             dokumenty_ZAKR = new List<Dokumenty>();
             dokumenty_ZAKF = new List<Dokumenty>();
+            dokuemnty_KPKW = new List<Dokumenty>();
             info = new Info();
 
  
@@ -62,6 +63,7 @@ namespace EnovaDoKspXml.classes
             dokumenty_EX = new List<Dokumenty>();
             dokumenty_ZAKR = new List<Dokumenty>();
             dokumenty_ZAKF = new List<Dokumenty>();
+            dokuemnty_KPKW = new List<Dokumenty>();
             info = new Info(firma,okres_od,okres_do,osoba);
 
  

@@ -99,13 +99,13 @@ namespace EnovaDoKspXml.Forms
             ewmod = EwidencjaVatModule.GetInstance(session);
             CoreModule cm = CoreModule.GetInstance(session);
             DateTime dt_now = DateTime.Now;
-            DateTime do_ = new DateTime(dt_now.Year, dt_now.Month, 1);
-            do_ = do_.AddMonths(-1);
             DateTime od = new DateTime(dt_now.Year, dt_now.Month, 1);
-            od = od.AddDays(-1);
+            od = od.AddMonths(-1);
+            DateTime do_ = new DateTime(dt_now.Year, dt_now.Month, 1);
+            do_ = do_.AddDays(-1);
 
-            dtpFrom.Value = do_;
-            dtpTo.Value = od;
+            dtpFrom.Value = od;
+            dtpTo.Value = do_;
             fbdPath.SelectedPath = tbPath.Text;
             Soneta.Business.View docs;
             if (rodzaj == EnovaDoKspXml.classes.RodzajEwidencji.sprz)

@@ -678,8 +678,8 @@ namespace EnovaDoKspXml.Forms
                             {
                                 if (row.Data > data_stop) continue;
                                 if (row.Data < data_start) continue;
-                                var lol = new EnovaDoKspXml.classes.Dokument_KPKW(dokew, row);
-                                exp.dokuemnty_KPKW.Add(lol);
+                                var dokument_KPKW = new EnovaDoKspXml.classes.Dokument_KPKW(dokew, row);
+                                exp.dokuemnty_KPKW.Add(dokument_KPKW);
                             }
                         }
                     }
@@ -795,10 +795,10 @@ namespace EnovaDoKspXml.Forms
             {
                 if (dokew.Podmiot.RodzajPodmiotu == RodzajPodmiotu.Unijny || dokew.Podmiot.RodzajPodmiotu == RodzajPodmiotu.UnijnyTrójstronny)
                 {
-                    EnovaDoKspXml.classes.Dokument_WDT dok_WTD = new EnovaDoKspXml.classes.Dokument_WDT(dokew, paramery);
-                    if (string.IsNullOrEmpty(dok_WTD.kontrahent.ue) == false)
+                    EnovaDoKspXml.classes.Dokument_WDT dok_WDT = new EnovaDoKspXml.classes.Dokument_WDT(dokew, paramery);
+                    if (string.IsNullOrEmpty(dok_WDT.kontrahent.ue) == false)
                     {
-                        if (dok_WTD.wartosc_uslugi != 0)
+                        if (dok_WDT.wartosc_uslugi != 0)
                         {
                             if (paramery.sprzedaz.import_eksportu_uslug)
                             {
@@ -810,9 +810,9 @@ namespace EnovaDoKspXml.Forms
                                 }
                             }
                         }
-                        if (dok_WTD.wartosc_towary != 0)
+                        if (dok_WDT.wartosc_towary != 0)
                         {
-                            exp.dokumenty_Wdt.Add(dok_WTD);
+                            exp.dokumenty_Wdt.Add(dok_WDT);
                             ii++;
                         }
                         return ii;

@@ -133,7 +133,7 @@ namespace EnovaDoKspXml.Forms
             }
         }
 
-        private void Odczyt_paragonow_niefiskalnych(Soneta.Handel.HandelModule handel, ref DS ds, ref DataStorage storage, ref EnovaDoKspXml.classes.Eksport xml,String symbol)
+        private void Odczyt_paragonow_niefiskalnych(Soneta.Handel.HandelModule handel, ref DS ds, ref DataStorage dataStorage, ref EnovaDoKspXml.classes.Eksport xml,String symbol)
         {
             Soneta.Business.View handlViewSprzed;
             handlViewSprzed = handel.DokHandlowe.CreateView();
@@ -167,7 +167,7 @@ namespace EnovaDoKspXml.Forms
 
         }
 
-        private void Odczyt_paragonow_fiskalnych(Soneta.Handel.HandelModule handel, ref DS dsDokumenty, ref DataStorage ds, ref EnovaDoKspXml.classes.Eksport exp,String symbol)
+        private void Odczyt_paragonow_fiskalnych(Soneta.Handel.HandelModule handel, ref DS dsDokumenty, ref DataStorage dataStorage, ref EnovaDoKspXml.classes.Eksport exp,String symbol)
         {
             Soneta.Business.View handlViewSprzed;
             handlViewSprzed = handel.DokHandlowe.CreateView();
@@ -708,7 +708,7 @@ namespace EnovaDoKspXml.Forms
 
         private void read(Soneta.Business.Session session, Soneta.Core.DokEwidencji dokew
             , ref DS dsDokumenty
-            , ref DataStorage ds
+            , ref DataStorage dataStorage
             , ref EnovaDoKspXml.classes.Eksport exp
             )
         {
@@ -727,18 +727,18 @@ namespace EnovaDoKspXml.Forms
                 if ((((CoreModule.DokEwidencjiRow)dokew).Dokument != null) && (((CoreModule.DokEwidencjiRow)dokew).Dokument.GetType().Name.Equals("DokumentHandlowy")))
                 {
 
-                    ds.Add(((CoreModule.DokEwidencjiRow)dokew).Dokument.Numer.Symbol, ((CoreModule.DokEwidencjiRow)dokew).Dokument.Numer.Numer);
+                    dataStorage.Add(((CoreModule.DokEwidencjiRow)dokew).Dokument.Numer.Symbol, ((CoreModule.DokEwidencjiRow)dokew).Dokument.Numer.Numer);
                 }
                 else
                 {
-                    ds.Add(((CoreModule.DokEwidencjiRow)dokew).Definicja.Symbol, ((CoreModule.DokEwidencjiRow)dokew).Numer.Numer);
+                    dataStorage.Add(((CoreModule.DokEwidencjiRow)dokew).Definicja.Symbol, ((CoreModule.DokEwidencjiRow)dokew).Numer.Numer);
                 }
 
                 if (rodzaj.Equals(EnovaDoKspXml.classes.RodzajEwidencji.sprz))
                 {
                     try
                     {
-                        int ii = this.Przetwarzanie_dokumentu_ewidecnji_sprzedazy(session, dokew, ref dsDokumenty, ref ds, ref exp);
+                        int ii = this.Przetwarzanie_dokumentu_ewidecnji_sprzedazy(session, dokew, ref dsDokumenty, ref dataStorage, ref exp);
                         il_zaimportowanych_dok_ewidecnja_sprz = il_zaimportowanych_dok_ewidecnja_sprz + ii;
                     }
                     catch (Exception ex)
@@ -750,7 +750,7 @@ namespace EnovaDoKspXml.Forms
                 {
                     try
                     {
-                        int ii = this.Przetwarzanie_dokumentu_ewidecnji_zakupow(session, dokew, ref dsDokumenty, ref ds, ref exp);
+                        int ii = this.Przetwarzanie_dokumentu_ewidecnji_zakupow(session, dokew, ref dsDokumenty, ref dataStorage, ref exp);
                         il_zaimportowanych_dok_ewidecnja_zak = il_zaimportowanych_dok_ewidecnja_zak + ii;
                     }
                     catch (Exception ex)
@@ -764,7 +764,7 @@ namespace EnovaDoKspXml.Forms
 
         private int Przetwarzanie_dokumentu_ewidecnji_sprzedazy(Soneta.Business.Session session, Soneta.Core.DokEwidencji dokew
             , ref DS dsDokumenty
-            , ref DataStorage ds
+            , ref DataStorage dataStorage
             , ref EnovaDoKspXml.classes.Eksport exp
             )
         {
@@ -885,7 +885,7 @@ namespace EnovaDoKspXml.Forms
 
         private int Przetwarzanie_dokumentu_ewidecnji_zakupow(Soneta.Business.Session session, Soneta.Core.DokEwidencji dokew
             , ref DS dsDokumenty
-            , ref DataStorage ds
+            , ref DataStorage dataStorage
             , ref EnovaDoKspXml.classes.Eksport exp
             )
         {

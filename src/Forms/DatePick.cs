@@ -119,16 +119,14 @@ namespace EnovaDoKspXml.Forms
             docs.Context = context;
             DataTable dt = sDS.Tables["Documents"].Copy();
             sDS.Tables["Documents"].Clear();
-            int count = storage.Count;
             foreach (KeyValuePair<String, int> rows in storage)
             {
-                bool r = false;
-                r=Boolean.Parse(dt.Rows[rows.Value][2].ToString());
+                bool r = Boolean.Parse(dt.Rows[rows.Value][2].ToString());
                 sDS.Tables["Documents"].Rows.Add(
-                    (object)dt.Rows[rows.Value][0].ToString(),
-                    (object)dt.Rows[rows.Value][1].ToString(),
-                    (object)r.ToString());
-                clbDocuments.Items.Add((object)dt.Rows[rows.Value][1].ToString(), r);
+                    dt.Rows[rows.Value][0].ToString(),
+                    dt.Rows[rows.Value][1].ToString(),
+                    r.ToString());
+                clbDocuments.Items.Add(dt.Rows[rows.Value][1].ToString(), r);
 
             }
         }
@@ -213,15 +211,11 @@ namespace EnovaDoKspXml.Forms
             this.Invoke(new Action(() => this.Cursor = Cursors.WaitCursor));
             DataStorage dataStorage = new DataStorage();
             BackgroundWorker worker = sender as BackgroundWorker;
-            args = new arguments();
             args = (arguments)e.Argument;
 
             result result_doWork = new result();
-            DS dsDokumenty = new DS();
-            DS dstmp = new DS();
             CoreModule core = CoreModule.GetInstance(this.session);
             Soneta.Handel.HandelModule handel = Soneta.Handel.HandelModule.GetInstance(session);
-            Soneta.Kasa.KasaModule kasaModule = Soneta.Kasa.KasaModule.GetInstance(session);
             xml = new EnovaDoKspXml.classes.Eksport(core.Config.Firma.Pieczątka.Nazwa, args.From.Date.ToShortDateString(), args.To.Date.ToShortDateString(), this.session.Login.Operator.Name);
             Soneta.Business.View docs;
             Soneta.Business.View docsBufor;
@@ -280,8 +274,7 @@ namespace EnovaDoKspXml.Forms
 
             if (il_po_usunieciu < il_przed_usunieciem)
             {
-                Uwagi z = uwagi;
-                z.Wynik = z.Wynik + "Pominięto " + (il_przed_usunieciem - il_po_usunieciu) + " dokumentów walutowych. \n \n";
+                uwagi.Wynik = uwagi.Wynik + "Pominięto " + (il_przed_usunieciem - il_po_usunieciu) + " dokumentów walutowych. \n \n";
             }
             numberToCompute = docs.Count;
 
@@ -310,7 +303,7 @@ namespace EnovaDoKspXml.Forms
             ds.Clear();
             foreach (DokEwidencji dokew in docs)
             {
-                read(args.Session, (DokEwidencji)dokew, ref ds, ref dataStorage, ref xml);
+                read(args.Session, dokew, ref ds, ref dataStorage, ref xml);
 
                 i++;
                 int percentProgress = (int)((float)i / (float)numberToCompute * 100);
@@ -724,14 +717,14 @@ namespace EnovaDoKspXml.Forms
             if (!dokew.Bufor)
             {
 
-                if ((((CoreModule.DokEwidencjiRow)dokew).Dokument != null) && (((CoreModule.DokEwidencjiRow)dokew).Dokument.GetType().Name.Equals("DokumentHandlowy")))
+                if ((dokew.Dokument != null) && (dokew.Dokument.GetType().Name.Equals("DokumentHandlowy")))
                 {
 
-                    dataStorage.Add(((CoreModule.DokEwidencjiRow)dokew).Dokument.Numer.Symbol, ((CoreModule.DokEwidencjiRow)dokew).Dokument.Numer.Numer);
+                    dataStorage.Add(dokew.Dokument.Numer.Symbol, dokew.Dokument.Numer.Numer);
                 }
                 else
                 {
-                    dataStorage.Add(((CoreModule.DokEwidencjiRow)dokew).Definicja.Symbol, ((CoreModule.DokEwidencjiRow)dokew).Numer.Numer);
+                    dataStorage.Add(dokew.Definicja.Symbol, dokew.Numer.Numer);
                 }
 
                 if (rodzaj.Equals(EnovaDoKspXml.classes.RodzajEwidencji.sprz))
@@ -908,8 +901,7 @@ namespace EnovaDoKspXml.Forms
 
         private string parseNIP(String nip)
         {
-            String ret = "";
-            ret = nip;
+            String ret = nip;
             bool convertOk = false;
             char[] nip_char = nip.ToCharArray();
             int i = 0;

@@ -46,7 +46,7 @@ namespace EnovaDoKspXml.classes
                 List<Kwota> listkwot = new List<Kwota>();
                 foreach (Soneta.Handel.PozycjaDokHandlowego rekord in hdm.Pozycje)
                 {
-                    string ptu = rekord.Towar.DefinicjaStawki.ToString().Replace("%", "").ToString();
+                    string ptu = rekord.Towar.DefinicjaStawki.ToString().Replace("%", "");
                     Kwota kwota = listkwot.Find(p => p.ptu.Equals(ptu));
                     if (kwota == null)
                     {

@@ -327,9 +327,7 @@ namespace EnovaDoKspXml.classes
 
                 foreach (PozycjaDokHandlowego poz in dok.Pozycje)
                 {
-                    string ptu;
-
-                    ptu = jaka_stawka(poz.DefinicjaStawki.ToString());
+                    string ptu = jaka_stawka(poz.DefinicjaStawki.ToString());
                     kw = ret.netto.kwoty.Find(new Predicate<Kwota>((Kwota p) => { return p.ptu.Equals(ptu); }));
 
                     if (kw == null)

@@ -52,7 +52,6 @@ namespace EnovaDoKspXml.classes
         public void sumowanie()
         {
             List<string> ewidencje = new List<string>();
-            List<string> za = new List<string>();
 
             if (this.import_zakupow_krajowych)
             {
